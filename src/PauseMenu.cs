@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PauseMenu : MonoBehaviour
+{
+    public bool PauseGame;
+    public GameObject pauseGameMenu;
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (PauseGame)
+            {
+                Resume();
+            }else
+            {
+                Pause();
+            }
+        }
+    }
+
+    public void Resume()
+    {
+        pauseGameMenu.SetActive(false);
+        // Restores normal time; Pause sets it to 0, which freezes physics and timed coroutines.
+        Time.timeScale = 1f;
+        PauseGame = false;
+    }
+
+    public void Pause()
+    {
+        pauseGameMenu.SetActive(true);
+        // Also stops Update-based timers that use Time.deltaTime.
+        Time.timeScale = 0f;
+        PauseGame = true;
+    }
+
+    public void LoadMenu()
+    {
+        // Only unpauses; it does not load a scene.
+        Resume();
+       
+    }
+}

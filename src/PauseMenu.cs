@@ -39,8 +39,8 @@ public class PauseMenu : MonoBehaviour
 
     public void LoadMenu()
     {
-        // Only unpauses; it does not load a scene.
+        // Unpauses, then loads the main menu, build index 1.
         Resume();
-       
+        SceneManager.LoadScene(1);
     }
 }

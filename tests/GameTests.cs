@@ -146,7 +146,7 @@ public class GameTests
     }
 
     [Fact]
-    public void EscapePausesAndResumes()
+    public void EscapePausesAndResumesAndTheMenuButtonLoadsTheMainMenu()
     {
         Play(0, "50", "Escape");
         var player = Live("Player")[0].transform;
@@ -158,6 +158,9 @@ public class GameTests
         Assert.DoesNotContain("Resume", Engine.Screen());
 
         Run("Escape", "click:Resume");
+        Assert.Equal(1f, Time.timeScale);
+        Run("Escape", "click:Menu");
+        Assert.Equal(1, Engine.scene);
         Assert.Equal(1f, Time.timeScale);
     }
 

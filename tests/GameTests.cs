@@ -125,9 +125,9 @@ public class GameTests
         Run("click:ShotGun");
         Assert.Null(sprite.sprite);
 
-        MoneyCount.enemys = 5000;
+        MoneyCount.enemys = 15000;
         Run("click:ShotGun", "B");
-        Assert.Equal(0, MoneyCount.enemys);
+        Assert.Equal(10000, MoneyCount.enemys);
         Assert.Equal("shotgun", sprite.sprite.name);
         Assert.DoesNotContain("ShopPanel", Engine.Screen());
         Assert.Equal(1f, Time.timeScale);

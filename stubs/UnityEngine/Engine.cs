@@ -52,9 +52,14 @@ namespace UnityEngine
         {
             foreach (var behaviour in obj.components.OfType<MonoBehaviour>().ToList())
             {
-                behaviour.GetType().GetMethod(message, System.Reflection.BindingFlags.Instance
-                    | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.Invoke(behaviour, args);
+                Call(behaviour, message, args);
             }
+        }
+
+        static void Call(MonoBehaviour behaviour, string message, object[] args)
+        {
+            behaviour.GetType().GetMethod(message, System.Reflection.BindingFlags.Instance
+                | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.Invoke(behaviour, args);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -115,7 +120,7 @@ namespace UnityEngine
             foreach (var behaviour in active.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => !b.started).ToList())
             {
                 behaviour.started = true;
-                Send(behaviour.gameObject, "Start");
+                Call(behaviour, "Start", null);
             }
             foreach (var obj in active)
             {

@@ -24,8 +24,9 @@ public class PauseMenu : MonoBehaviour
     public void Resume()
     {
         pauseGameMenu.SetActive(false);
-        // Restores normal time; Pause sets it to 0, which freezes physics and timed coroutines.
-        Time.timeScale = 1f;
+        // Restores normal time unless the shop is still open; Pause sets it to 0, which freezes
+        // physics and timed coroutines.
+        Time.timeScale = FindObjectOfType<ShopMenu>().ShopGame ? 0f : 1f;
         PauseGame = false;
     }
 
@@ -39,8 +40,10 @@ public class PauseMenu : MonoBehaviour
 
     public void LoadMenu()
     {
-        // Unpauses, then loads the main menu, build index 1.
+        // Unpauses, then loads the main menu, build index 1; time runs again even if the shop
+        // was left open.
         Resume();
+        Time.timeScale = 1f;
         SceneManager.LoadScene(1);
     }
 }

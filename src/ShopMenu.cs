@@ -26,7 +26,8 @@ public class ShopMenu : MonoBehaviour
     public void Resume()
     {
         shopGameMenu.SetActive(false);
-        Time.timeScale = 1f;
+        // Time stays frozen while the pause menu is still open.
+        Time.timeScale = FindObjectOfType<PauseMenu>().PauseGame ? 0f : 1f;
         ShopGame = false;
     }
 

@@ -79,7 +79,8 @@ public class Shooting : MonoBehaviour
         {
             isFiring = false;
         }
-        if (isFiring && !isFireDelay)
+        // No shot while a menu has time frozen, so a click on a shop button does not fire.
+        if (isFiring && !isFireDelay && Time.timeScale > 0f)
         {
             // Exact float comparison; it holds because both places use the same 1.2f literal.
             if (fireDelay == 1.2f)

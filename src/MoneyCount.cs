@@ -7,13 +7,13 @@ public class MoneyCount : MonoBehaviour
     /// <summary>
     /// Static, so the point total survives scene loads and is shared by every counter.
     /// </summary>
-    public static int enemys;
+    public static int money;
     private void Start()
     {
         text = GetComponent<Text>();
     }
     private void Update()
     {
-        text.text = enemys.ToString();
+        text.text = money.ToString();
     }
 }

@@ -39,7 +39,7 @@ public class NNInteraction : MonoBehaviour
         {
             // Points are added before Die, so the reward is counted even though the object is
             // destroyed.
-            MoneyCount.enemys += schet;
+            MoneyCount.money += schet;
             Die();
         }
     }

@@ -36,9 +36,9 @@ public class Shooting : MonoBehaviour
     void OnShotGunClick()
     {
         // Costs 5000 points; with too few points the click does nothing.
-        if (MoneyCount.enemys >= 5000)
+        if (MoneyCount.money >= 5000)
         {
-            MoneyCount.enemys -= 5000;
+            MoneyCount.money -= 5000;
             // The value 1.2 marks shotgun mode in Update, so it must match the exact check there.
             fireDelay = 1.2f;
             // Resetting the timer lets the new weapon fire without waiting out the old delay.
@@ -58,10 +58,10 @@ public class Shooting : MonoBehaviour
 
     void OnAK47Click()
     {
-        if(MoneyCount.enemys >= 10000)
+        if(MoneyCount.money >= 10000)
         {
             // Costs 10000 points and gives the shortest delay, 0.25 seconds.
-            MoneyCount.enemys -= 10000;
+            MoneyCount.money -= 10000;
             fireDelay = 0.25f;
             fireTimer = 0;
             playerSpriteRenderer.sprite = sprite2;

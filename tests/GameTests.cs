@@ -13,7 +13,7 @@ public class GameTests
     static void Play(int scene, params string[] lines)
     {
         Time.timeScale = 1f;
-        MoneyCount.enemys = 0;
+        MoneyCount.money = 0;
         Scenes.Register();
         Engine.Begin(scene);
         Run(lines);
@@ -125,18 +125,18 @@ public class GameTests
         Run("click:ShotGun");
         Assert.Null(sprite.sprite);
 
-        MoneyCount.enemys = 15000;
+        MoneyCount.money = 15000;
         Run("click:ShotGun", "B");
-        Assert.Equal(10000, MoneyCount.enemys);
+        Assert.Equal(10000, MoneyCount.money);
         Assert.Equal("shotgun", sprite.sprite.name);
         Assert.DoesNotContain("ShopPanel", Engine.Screen());
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(3, Fired("55 Mouse0"));
         Assert.Equal(3, Fired("10 Mouse0"));
 
-        MoneyCount.enemys = 10000;
+        MoneyCount.money = 10000;
         Run("B", "click:AK47", "B");
-        Assert.Equal(0, MoneyCount.enemys);
+        Assert.Equal(0, MoneyCount.money);
         Assert.Equal("AK47", sprite.sprite.name);
         Assert.Equal(4, Fired("50 Mouse0"));
 

@@ -5,18 +5,18 @@ public class shoot : MonoBehaviour
     public float damage;
     private Rigidbody2D phys;
     public float force = 100f;
-    public Player isRotated; 
+    public Player player; 
     void Start()
     {
         phys = GetComponent<Rigidbody2D>();
         // Reads the facing from the Player-tagged object at spawn time only; the bullet keeps its
         // direction afterwards.
-        isRotated = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
-        if (isRotated.isLeft == true)
+        player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+        if (player.isLeft == true)
         {
             // A one-time force at spawn; the bullet then coasts.
             phys.AddForce(new Vector2(-force, 0));
-        } else if (isRotated.isLeft == false)
+        } else if (player.isLeft == false)
         {
             phys.AddForce(new Vector2(force, 0));
         }
